@@ -331,8 +331,15 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            var site = exception.TargetSite;
-            Console.WriteLine(exception.GetType().Name + ": " + exception.Message + (site == null ? "" : " (at " + site.DeclaringType.Name + "." + site.Name + ")"));
+            string site = "";
+            foreach (var frame in new System.Diagnostics.StackTrace(exception).GetFrames())
+            {
+                var method = frame.GetMethod();
+                if (method == null || method.DeclaringType == null || method.DeclaringType.Assembly == typeof(object).Assembly) continue;
+                site = " (at " + method.DeclaringType.Name + "." + method.Name + ")";
+                break;
+            }
+            Console.WriteLine(exception.GetType().Name + ": " + exception.Message + site);
         }
     }
 
