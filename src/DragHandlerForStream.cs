@@ -362,7 +362,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
         transform.position = startPosition;
         this.transform.parent = DraggedObjectParent.transform;
         PanelManege.instance.PlayOneshot2_Stop();
-        if (this.transform.name == "PinkShower")
+        if (this.transform.name == "Stream")
         {
             
             StreamParticales.Stop();

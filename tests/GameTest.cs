@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>A fresh game a test, built by the example, with prefs in a file of the test's own.</summary>
+public abstract class GameTest : IDisposable
+{
+    static readonly string[] FacesCleaned =
+    {
+        "drag face1/PinkBrush face1/Face 30", "drag face1/PinkShower face1/Face 30", "drag face1/Towel face1/Face 80",
+        "drag face2/Mask_Brush_2 face2/Face 30", "drag face2/Shower face2/Face 30", "drag face2/Towel face2/Face 100",
+        "drag face3/Mask_Brush_3 face3/Face 30", "drag face3/Shower face3/Face 30", "drag face3/Towel face3/Face 80",
+    };
+
+    readonly string prefs = Path.GetTempFileName();
+    protected Game game;
+
+    protected GameTest() { Restart(); }
+
+    /// <summary>Starts the game again, keeping the prefs file.</summary>
+    protected void Restart()
+    {
+        Engine.Reset(prefs);
+        game = new Game();
+    }
+
+    protected void Run(params string[] commands)
+    {
+        foreach (var command in commands) game.Run(command);
+    }
+
+    protected T Get<T>(string path) { return game.Find(path).GetComponent<T>(); }
+
+    /// <summary>Opens the spa and cleans its first faces with each tool in turn.</summary>
+    protected void CleanFaces(int faces)
+    {
+        Run("tap SpaScreen");
+        Run(FacesCleaned.Take(3 * faces).ToArray());
+    }
+
+    public void Dispose() { File.Delete(prefs); }
+}
