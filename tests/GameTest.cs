@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>A fresh game a test, built by the example, with prefs in a file of the test's own.</summary>
 public abstract class GameTest : IDisposable
 {
-    static readonly string[] FacesCleaned =
+    protected static readonly string[] FacesCleaned =
     {
         "drag face1/PinkBrush face1/Face 30", "drag face1/PinkShower face1/Face 30", "drag face1/Towel face1/Face 80",
         "drag face2/Mask_Brush_2 face2/Face 30", "drag face2/Shower face2/Face 30", "drag face2/Towel face2/Face 100",
@@ -31,6 +31,25 @@ public abstract class GameTest : IDisposable
     }
 
     protected T Get<T>(string path) { return game.Find(path).GetComponent<T>(); }
+
+    /// <summary>Which of the five screens are shown.</summary>
+    protected bool[] Screens()
+    {
+        return Enumerable.Range(0, 5).Select(i => game.panels.transform.GetChild(i).gameObject.activeSelf).ToArray();
+    }
+
+    protected static bool[] Only(int shown, int count = 5) { return Enumerable.Range(0, count).Select(i => i == shown).ToArray(); }
+
+    /// <summary>How many of the effects Final, SpaEffect and StarBgParticle play.</summary>
+    protected int Effects()
+    {
+        return new[] { "Final", "SpaEffect", "StarBgParticle" }.Count(name => Get<ParticleSystem>(name).isPlaying);
+    }
+
+    protected void StopEffects()
+    {
+        foreach (var name in new[] { "Final", "SpaEffect", "StarBgParticle" }) Get<ParticleSystem>(name).Stop();
+    }
 
     /// <summary>Opens the spa and cleans its first faces with each tool in turn.</summary>
     protected void CleanFaces(int faces)

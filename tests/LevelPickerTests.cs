@@ -31,3 +31,20 @@ public class LevelPickerTests
         }
     }
 }
+
+public class LevelPickerRuleTests : GameTest
+{
+    [Fact]
+    public void ATurnWhileSlidingOrPastTheFirstPageIsIgnored()
+    {
+        var pages = game.Find("Pages").GetComponent<LevelPanel>();
+        Run("tap LevelView", "tap pageRight", "wait 0.5", "tap pageRight", "wait 0.6");
+        Assert.Equal(-1000, pages.rectTransform.anchoredPosition.x);
+        foreach (var (turn, page, dot) in new[] { ("pageRight", -2000f, 2), ("pageLeft", -1000f, 1), ("pageLeft", 0f, 0), ("pageLeft", 0f, 0) })
+        {
+            Run("tap " + turn, "wait 1.1");
+            Assert.Equal(page, pages.rectTransform.anchoredPosition.x);
+            Assert.Same(pages.Colorfull, Get<Image>("Dot" + dot).sprite);
+        }
+    }
+}
