@@ -17,7 +17,6 @@ public class Game
 
     class Face
     {
-        public GameObject gameObject;
         public Image mask, dust;
         public Image[] drops, tools;
         public ParticleSystem shower, waterdrops;
@@ -232,14 +231,15 @@ public class Game
     /// </summary>
     static Face MakeFace(GameObject parent, string name, params string[] tools)
     {
-        var face = new Face { gameObject = Add(parent, name) };
-        Img(face.gameObject, "Face");
-        face.mask = Img(face.gameObject, "Mask", 0);
-        face.dust = Img(face.gameObject, "Dust");
-        face.drops = new[] { Img(face.gameObject, "Drop1", 0), Img(face.gameObject, "Drop2", 0), Img(face.gameObject, "Drop3", 0) };
-        face.shower = Add(face.gameObject, "ShowerWater").AddComponent<ParticleSystem>();
-        face.waterdrops = Add(face.gameObject, "waterdrops").AddComponent<ParticleSystem>();
-        var home = Add(face.gameObject, "Tools", 0, -400);
+        var face = new Face();
+        var gameObject = Add(parent, name);
+        Img(gameObject, "Face");
+        face.mask = Img(gameObject, "Mask", 0);
+        face.dust = Img(gameObject, "Dust");
+        face.drops = new[] { Img(gameObject, "Drop1", 0), Img(gameObject, "Drop2", 0), Img(gameObject, "Drop3", 0) };
+        face.shower = Add(gameObject, "ShowerWater").AddComponent<ParticleSystem>();
+        face.waterdrops = Add(gameObject, "waterdrops").AddComponent<ParticleSystem>();
+        var home = Add(gameObject, "Tools", 0, -400);
         face.tools = tools.Select((tool, i) => Tool(home, tool, 150 * i)).ToArray();
         return face;
     }

@@ -30,7 +30,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { trigger = name; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public class Canvas : Behaviour
     {
@@ -42,7 +42,7 @@ namespace UnityEngine
         public bool blocksRaycasts = true;
     }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
 
     /// <summary>The body type is kept; there is no physics.</summary>
     public class Rigidbody2D : Component
