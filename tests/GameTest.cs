@@ -13,6 +13,8 @@ public abstract class GameTest : IDisposable
         "drag face3/Mask_Brush_3 face3/Face 30", "drag face3/Shower face3/Face 30", "drag face3/Towel face3/Face 80",
     };
 
+    static readonly string[] EffectNames = { "Final", "SpaEffect", "StarBgParticle" };
+
     readonly string prefs = Path.GetTempFileName();
     protected Game game;
 
@@ -43,12 +45,12 @@ public abstract class GameTest : IDisposable
     /// <summary>How many of the effects Final, SpaEffect and StarBgParticle play.</summary>
     protected int Effects()
     {
-        return new[] { "Final", "SpaEffect", "StarBgParticle" }.Count(name => Get<ParticleSystem>(name).isPlaying);
+        return EffectNames.Count(name => Get<ParticleSystem>(name).isPlaying);
     }
 
     protected void StopEffects()
     {
-        foreach (var name in new[] { "Final", "SpaEffect", "StarBgParticle" }) Get<ParticleSystem>(name).Stop();
+        foreach (var name in EffectNames) Get<ParticleSystem>(name).Stop();
     }
 
     /// <summary>Opens the spa and cleans its first faces with each tool in turn.</summary>
