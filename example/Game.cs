@@ -27,6 +27,7 @@ public class Game
     {
         root.SetActive(false);
         var canvas = root.AddComponent<Canvas>();
+        canvas.renderMode = RenderMode.ScreenSpaceCamera;
         var manager = Add(root, "Panels");
         panels = manager.AddComponent<PanelManege>();
         panels.bg = manager.AddComponent<AudioSource>();

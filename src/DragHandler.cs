@@ -67,17 +67,16 @@ public class DragHandler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDrag
     }
     public void OnDrag(PointerEventData eventData)
     {
-        // The render mode is switched to camera space and straight back within the same call, so
-        // the tool is set to the raw mouse pixel position while the canvas renders as overlay.
-        canvas1.renderMode = RenderMode.ScreenSpaceCamera;
-        transform.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        // The canvas is switched to overlay while the tool is set to the raw mouse pixel position,
+        // then straight back to camera space within the same call.
         canvas1.renderMode = RenderMode.ScreenSpaceOverlay;
+        transform.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        canvas1.renderMode = RenderMode.ScreenSpaceCamera;
         GetComponent<CanvasGroup>().blocksRaycasts = true;
         if (transform.name == "PinkBrush")
         {
-            // pointerCurrentRaycast.gameObject is null when nothing is under the pointer, so this
-            // dereference throws there.
-            if (eventData.pointerCurrentRaycast.gameObject.name == "Face")
+            // pointerCurrentRaycast.gameObject is null when nothing is under the pointer.
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "Face")
             {
                 Debug.Log("kkkndknvknv m ");
                 fillalphaformask1();
@@ -86,7 +85,7 @@ public class DragHandler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDrag
         }
         if (transform.name == "PinkShower")
         {
-            if (eventData.pointerCurrentRaycast.gameObject.name == "Face")
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "Face")
             {
                 Debug.Log("kkkndknvknv m ");
                 Erasefillalphaformask1();

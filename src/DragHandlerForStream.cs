@@ -164,9 +164,9 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
         canvas1.renderMode = RenderMode.ScreenSpaceCamera;
         GetComponent<CanvasGroup>().blocksRaycasts = true;
-        Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
+        Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
 
-        Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
+        Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
 
         // Steam counts frames, not distance: holding the tool still still advances the step.
         if (this.transform.name == "Stream")
@@ -186,7 +186,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
             Debug.Log("kkkndknvknv m ");
             // Pimples are named "0" to "5", and the name is parsed as the index into pimple[]. For
             // example, a hit on "3" hides pimple[3].
-            string a = eventData.pointerCurrentRaycast.gameObject.name;
+            string a = eventData.pointerCurrentRaycast.gameObject?.name;
 
 
             if (a == "0")
@@ -252,11 +252,11 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
         if (this.transform.name == "SV_tweezers")
         {
-            Debug.Log("+" + eventData.pointerCurrentRaycast.gameObject.name);
+            Debug.Log("+" + eventData.pointerCurrentRaycast.gameObject?.name);
 
             // Each brow part clears one eybro entry: ReyePart1→0, ReyePart2→1, LeyePart1→2,
             // LeyePart2→3.
-            if (eventData.pointerCurrentRaycast.gameObject.name == "ReyePart1")
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "ReyePart1")
             {
                    eybro[0].SetActive(false);
                 EraseAibroDust();
@@ -276,7 +276,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
 
 
-           else if (eventData.pointerCurrentRaycast.gameObject.name == "ReyePart2")
+           else if (eventData.pointerCurrentRaycast.gameObject?.name == "ReyePart2")
             {
                 eybro[1].SetActive(false);
                 EraseAibroDust();
@@ -290,7 +290,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
             }
             //LEft
 
-            else if (eventData.pointerCurrentRaycast.gameObject.name == "LeyePart1")
+            else if (eventData.pointerCurrentRaycast.gameObject?.name == "LeyePart1")
             {
                 eybro[2].SetActive(false);
                 EraseAibroDust();
@@ -303,7 +303,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
                 PanelManege.instance.PlayOneshot(eybroclip);
             }
 
-            else if (eventData.pointerCurrentRaycast.gameObject.name == "LeyePart2")
+            else if (eventData.pointerCurrentRaycast.gameObject?.name == "LeyePart2")
             {
                 eybro[3].SetActive(false);
                 EraseAibroDust();
@@ -323,7 +323,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
         // Plate 1 only counts when dropped over "Left", and plate 2 only over "Right".
         if (this.transform.name == "CucumberPlate1")
         {
-            string a = eventData.pointerCurrentRaycast.gameObject.name;
+            string a = eventData.pointerCurrentRaycast.gameObject?.name;
 
 
                 if (a == "Left")
@@ -337,7 +337,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
         if(this.transform.name == "CucumberPlate2")
         {
-            string a = eventData.pointerCurrentRaycast.gameObject.name;
+            string a = eventData.pointerCurrentRaycast.gameObject?.name;
 
             if (a == "Right")
             {
@@ -503,7 +503,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
     public void CheckAllPimpleRemove()
     {
         
-        if (pimple[0].activeInHierarchy == false  && pimple[1].activeInHierarchy == false && pimple[3].activeInHierarchy == false && pimple[4].activeInHierarchy == false && pimple[5].activeInHierarchy == false )
+        if (pimple[0].activeInHierarchy == false  && pimple[1].activeInHierarchy == false && pimple[2].activeInHierarchy == false && pimple[3].activeInHierarchy == false && pimple[4].activeInHierarchy == false && pimple[5].activeInHierarchy == false )
         {
             
           

@@ -68,16 +68,15 @@ public class DragHandlerforsecondtool : MonoBehaviour, IBeginDragHandler, IDragH
     }
     public void OnDrag(PointerEventData eventData)
     {
-        canvas1.renderMode = RenderMode.ScreenSpaceCamera;
-        transform.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         canvas1.renderMode = RenderMode.ScreenSpaceOverlay;
+        transform.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        canvas1.renderMode = RenderMode.ScreenSpaceCamera;
         GetComponent<CanvasGroup>().blocksRaycasts = true;
-        // This throws when the pointer is over no raycast target.
-        Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
-        Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
+        Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
+        Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
         if (transform.name == "Mask_Brush_2")
         {
-            if (eventData.pointerCurrentRaycast.gameObject.name == "Face")
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "Face")
             {
                 Debug.Log("kkkndknvknv m ");
                 fillalphaformask1();
@@ -86,7 +85,7 @@ public class DragHandlerforsecondtool : MonoBehaviour, IBeginDragHandler, IDragH
         }
         if (transform.name == "Shower")
         {
-            if (eventData.pointerCurrentRaycast.gameObject.name == "Face")
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "Face")
             {
                 Debug.Log("kkkndknvknv m ");
                 Erasefillalphaformask1();

@@ -82,15 +82,15 @@ public GameObject Parent;
        		canvas1.renderMode = RenderMode.ScreenSpaceCamera;
 		    GetComponent<CanvasGroup>().blocksRaycasts =true;
 
-		    Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
-		    Debug.Log(eventData.pointerCurrentRaycast.gameObject.name);
+		    Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
+		    Debug.Log(eventData.pointerCurrentRaycast.gameObject?.name);
 
 		
 
 
 		if(transform.name=="Mask_Brush_3")
 		{
-			if(eventData.pointerCurrentRaycast.gameObject.name=="Face")
+			if(eventData.pointerCurrentRaycast.gameObject?.name=="Face")
 			{
 				Debug.Log("kkkndknvknv m ");
 				fillalphaformask1();
@@ -100,7 +100,7 @@ public GameObject Parent;
 		
 		if(transform.name=="Shower")
 		{
-			if(eventData.pointerCurrentRaycast.gameObject.name=="Face")
+			if(eventData.pointerCurrentRaycast.gameObject?.name=="Face")
 			{
 				Debug.Log("kkkndknvknv m ");
 				Erasefillalphaformask1();

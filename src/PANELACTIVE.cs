@@ -166,7 +166,8 @@ public class PANELACTIVE : MonoBehaviour
     }
     /// <summary>
     /// Each saved name is parsed as an integer and reduced by one to give an array index. For
-    /// example, a saved "3" selects index 2.
+    /// example, a saved "3" selects index 2. A slot never saved, or a name that is not a number,
+    /// gives -1 and keeps its sprite.
     /// </summary>
     public void GetDetail()
     {
@@ -192,16 +193,16 @@ public class PANELACTIVE : MonoBehaviour
         necNo--;
         earNo--;
 
-        Hijab.sprite = HijabSprite[HijabNo];
-        eyebrow.sprite = eyebrowSprite[eyebrowNo];
-        eyelash.sprite = eyelashSprite[eyelashNo];
-        eyeball.sprite = eyeballSprite[eyeballNo];
-        eyeshadow.sprite = eyeshadowSprite[eyeshadowNo];
-        eyeliner.sprite = eyelinerSprite[eyelinerNo];
-        lips.sprite = lipsSprite[LipsNo];
-        blush.sprite = blushSprite[blushNo];
-        nec.sprite = necklessv[necNo];
-        ear.sprite = earings[earNo];
+        if (HijabNo >= 0) Hijab.sprite = HijabSprite[HijabNo];
+        if (eyebrowNo >= 0) eyebrow.sprite = eyebrowSprite[eyebrowNo];
+        if (eyelashNo >= 0) eyelash.sprite = eyelashSprite[eyelashNo];
+        if (eyeballNo >= 0) eyeball.sprite = eyeballSprite[eyeballNo];
+        if (eyeshadowNo >= 0) eyeshadow.sprite = eyeshadowSprite[eyeshadowNo];
+        if (eyelinerNo >= 0) eyeliner.sprite = eyelinerSprite[eyelinerNo];
+        if (LipsNo >= 0) lips.sprite = lipsSprite[LipsNo];
+        if (blushNo >= 0) blush.sprite = blushSprite[blushNo];
+        if (necNo >= 0) nec.sprite = necklessv[necNo];
+        if (earNo >= 0) ear.sprite = earings[earNo];
         Debug.Log(necNo + "Hey aaii");
 
     }

@@ -143,7 +143,7 @@ public void SetSpritshoes(Sprite s){
 	/// <summary>
 	/// Reloads saved choices by parsing each stored sprite name as a number and using number minus
 	/// one as the array index, so sprite "3" maps to index 2. A missing key or non-numeric name
-	/// parses to 0, giving index -1, and the array access throws.
+	/// parses to 0, giving index -1, and that slot keeps its sprite.
 	/// </summary>
 	public void GetDetail(){
 		int.TryParse(PlayerPrefs.GetString ("Hijab").ToString (),out HijabNo);
@@ -191,30 +191,30 @@ public void SetSpritshoes(Sprite s){
 		
 		shoesNo--;
 
-		Hijab.sprite = HijabSprite [HijabNo];
+		if (HijabNo >= 0) Hijab.sprite = HijabSprite [HijabNo];
 
 
-		eyebrow.sprite = eyebrowSprite [eyebrowNo];
+		if (eyebrowNo >= 0) eyebrow.sprite = eyebrowSprite [eyebrowNo];
 
-		eyelash.sprite = eyelashSprite [eyelashNo];
+		if (eyelashNo >= 0) eyelash.sprite = eyelashSprite [eyelashNo];
 
-		eyeball.sprite = eyeballSprite [eyeballNo];
+		if (eyeballNo >= 0) eyeball.sprite = eyeballSprite [eyeballNo];
 		
-		eyeshadow.sprite= eyeshadowSprite [eyeshadowNo];
+		if (eyeshadowNo >= 0) eyeshadow.sprite= eyeshadowSprite [eyeshadowNo];
 		
-		eyeliner.sprite = eyelinerSprite [eyelinerNo];
+		if (eyelinerNo >= 0) eyeliner.sprite = eyelinerSprite [eyelinerNo];
 
-		lips.sprite= lipsSprite [LipsNo];
+		if (LipsNo >= 0) lips.sprite= lipsSprite [LipsNo];
 
-		blush.sprite= blushSprite [blushNo];
+		if (blushNo >= 0) blush.sprite= blushSprite [blushNo];
 
-		dress.sprite= dressSprite [DressNo];
+		if (DressNo >= 0) dress.sprite= dressSprite [DressNo];
 
-		bag.sprite = bagSprite [bagNo];
+		if (bagNo >= 0) bag.sprite = bagSprite [bagNo];
 
-		shoes.sprite = shoesSprite [shoesNo];
+		if (shoesNo >= 0) shoes.sprite = shoesSprite [shoesNo];
 
-		nec.sprite = necSprite [necNo];
+		if (necNo >= 0) nec.sprite = necSprite [necNo];
 
 		Debug.Log ("Necl"+necNo.ToString ());
 

@@ -41,11 +41,15 @@ public class PickTests : GameTest
     [Fact]
     public void TheMakeoverPicksComeBackAfterARestart()
     {
-        Run("tap MackUpScreen");
-        Pick("makeup", Makeover, "3");
+        Run("tap MackUpScreen", "tap makeup.Lips.2");
         Restart();
         Run("tap MackUpScreen");
         var makeover = game.Find("makeup").GetComponent<PANELACTIVE>();
+        Assert.Same(makeover.lipsSprite[1], makeover.lips.sprite);
+        Pick("makeup", Makeover, "3");
+        Restart();
+        Run("tap MackUpScreen");
+        makeover = game.Find("makeup").GetComponent<PANELACTIVE>();
         Assert.Same(makeover.lipsSprite[2], makeover.lips.sprite);
         Assert.Same(makeover.earings[2], makeover.ear.sprite);
         foreach (var (slot, image, key) in Makeover) Assert.Equal("3", Get<Image>("makeup/" + image).sprite.name);
@@ -54,6 +58,10 @@ public class PickTests : GameTest
     [Fact]
     public void DressUpPicksAndTheMakeoverComeBackOnTheDressUpScreen()
     {
+        Run("tap DressupView", "tap dressup.dress.2");
+        Restart();
+        Run("tap DressupView");
+        Assert.Equal("2", Get<Image>("dressup/dress").sprite?.name);
         Run("tap MackUpScreen");
         Pick("makeup", Makeover, "1");
         Run("tap DressupView");

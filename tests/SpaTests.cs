@@ -12,6 +12,9 @@ public class SpaTests : GameTest
         void Update() { if (PanelManege.instance.other2.isPlaying) heard.Add(PanelManege.instance.other2.clip.name); }
     }
 
+    /// <summary>Hidden, so a drag over it has the pointer over no raycast target.</summary>
+    const string Nothing = "useCucumberPlate1";
+
     float Alpha(string path) { return Get<Image>(path).color.a; }
 
     bool Unlocked(string path) { return Get<Image>(path).raycastTarget; }
@@ -36,6 +39,7 @@ public class SpaTests : GameTest
         Assert.True(Unlocked("face1/PinkShower"));
         AtHomeAndOff<DragHandler>("face1/PinkBrush", 0);
         Assert.Same(game.panels.spark, game.panels.other.clip);
+        Assert.Equal(RenderMode.ScreenSpaceCamera, Get<Canvas>("Scene").renderMode);
 
         Run("drag face1/PinkShower face1/Face 30");
         Assert.True(Alpha("face1/Mask") <= 0 && Alpha("face1/Dust") < 1 && Alpha("face1/Drop1") > 0.9f);
@@ -63,8 +67,9 @@ public class SpaTests : GameTest
         Assert.True(Alpha("face2/Mask") > 0.9f && Unlocked("face2/Shower"));
         Run("drag face2/Shower face2/Face 30");
         Assert.True(Alpha("face2/Mask") <= 0 && Alpha("face2/Dust") < 0.1f && Unlocked("face2/Towel"));
-        Run("drag face2/Towel face2/Face 100");
+        Run("drag face2/Towel " + Nothing + " 50", "drag face2/Towel face2/Face 50");
         Assert.True(Alpha("face2/Drop1") <= 0);
+        Assert.Equal(RenderMode.ScreenSpaceCamera, Get<Canvas>("Scene").renderMode);
         Assert.Equal("isSecond", Animator().trigger);
         Assert.True(Unlocked("face3/Mask_Brush_3"));
         AtHomeAndOff<DragHandlerforsecondtool>("face2/Towel", 300);
@@ -76,7 +81,7 @@ public class SpaTests : GameTest
         CleanFaces(2);
         Run("drag face3/Mask_Brush_3 face3/Face 30", "drag face3/Shower face3/Face 30");
         Assert.True(Alpha("face3/Mask") <= 0 && Unlocked("face3/Towel"));
-        Run("drag face3/Towel face3/Face 80");
+        Run("drag face3/Towel " + Nothing + " 40", "drag face3/Towel face3/Face 40");
         Assert.True(Alpha("face3/Drop1") <= 0 && Unlocked("face4/Stream"));
         AtHomeAndOff<DragHandlerfortheardtool>("face3/Towel", 300);
         Assert.Equal("isSecond", Animator().trigger);
@@ -88,7 +93,7 @@ public class SpaTests : GameTest
     public void FaceFourIsSteamedPluckedAndCooledToTheFinale()
     {
         CleanFaces(3);
-        Run("drag face4/Stream face4/Face 101");
+        Run("drag face4/Stream " + Nothing + " 50", "drag face4/Stream face4/Face 51");
         Assert.True(Unlocked("Pimple_Remover"));
         Assert.False(Get<ParticleSystem>("StreamParticales").isPlaying);
         AtHomeAndOff<DragHandlerForStream>("face4/Stream", 0);
@@ -96,8 +101,10 @@ public class SpaTests : GameTest
         Run("drag face4/Pimple_Remover 0", "drag face4/Pimple_Remover 1", "drag face4/Pimple_Remover 3", "drag face4/Pimple_Remover 4");
         Assert.False(Unlocked("SV_tweezers"));
         Run("drag face4/Pimple_Remover 5");
+        Assert.False(Unlocked("SV_tweezers"));
+        Run("drag face4/Pimple_Remover 2");
         Assert.True(Unlocked("SV_tweezers"));
-        Assert.False(game.Find("face4/0").activeSelf);
+        Assert.False(game.Find("face4/0").activeSelf || game.Find("face4/2").activeSelf);
 
         Run("drag face4/SV_tweezers ReyePart1", "drag face4/SV_tweezers ReyePart2", "drag face4/SV_tweezers LeyePart1", "drag face4/SV_tweezers LeyePart2");
         foreach (var brow in new[] { "ReyePart1", "ReyePart2", "LeyePart1", "LeyePart2" })
