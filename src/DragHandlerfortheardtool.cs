@@ -137,9 +137,9 @@ public void fillalphaformask1()
 {
 	
 	// Each drag event over the face adds 0.05 alpha. From 0, about 19 events pass 0.9.
-	Color cc=Mask1.GetComponent<Image>().color;
-	cc.a += 0.05f;
-	Mask1.GetComponent<Image>().color=cc;
+	Color tempcolor=Mask1.GetComponent<Image>().color;
+	tempcolor.a += 0.05f;
+	Mask1.GetComponent<Image>().color=tempcolor;
 
 		if(Mask1.color.a > 0.9f)
 		{
@@ -187,19 +187,19 @@ public void IncreaseWater()
 	
 	// Each shower event darkens all three drops by 0.03. About 19 rinse events leave them near
 	// 0.57.
-	Color qq=Drop1.GetComponent<Image>().color;
-	qq.a += 0.03f;
-	Drop1.GetComponent<Image>().color=qq;
+	Color color=Drop1.GetComponent<Image>().color;
+	color.a += 0.03f;
+	Drop1.GetComponent<Image>().color=color;
 
 
-	Color ww=Drop2.GetComponent<Image>().color;
-	ww.a += 0.03f;
-	Drop2.GetComponent<Image>().color=ww;
+	Color colorDrop2=Drop2.GetComponent<Image>().color;
+	colorDrop2.a += 0.03f;
+	Drop2.GetComponent<Image>().color=colorDrop2;
 
 	
-	Color ee=Drop3.GetComponent<Image>().color;
-	ee.a += 0.03f;
-	Drop3.GetComponent<Image>().color=ee;
+	Color colorDrop3=Drop3.GetComponent<Image>().color;
+	colorDrop3.a += 0.03f;
+	Drop3.GetComponent<Image>().color=colorDrop3;
 }
 /// <summary>
 /// Returns true once Drop1 is fully clear, and only Drop1 decides this. Drop1 fades 0.01 per call,
@@ -208,22 +208,22 @@ public void IncreaseWater()
 public bool DecreaseWater()
 {
 	Debug.Log("use towl");
-	Color qq=Drop1.GetComponent<Image>().color;
+	Color color=Drop1.GetComponent<Image>().color;
 	
-	if(qq.a <= 0f)
+	if(color.a <= 0f)
 	return true;
 	
-	qq.a -=0.01f;
-	Drop1.GetComponent<Image>().color=qq;
+	color.a -=0.01f;
+	Drop1.GetComponent<Image>().color=color;
 
-	Color ww=Drop2.GetComponent<Image>().color;
-	ww.a -= 0.03f;
-	Drop2.GetComponent<Image>().color=ww;
+	Color colorDrop2=Drop2.GetComponent<Image>().color;
+	colorDrop2.a -= 0.03f;
+	Drop2.GetComponent<Image>().color=colorDrop2;
 
 	
-	Color ee=Drop3.GetComponent<Image>().color;
-	ee.a -= 0.03f;
-	Drop3.GetComponent<Image>().color=ee;
+	Color colorDrop3=Drop3.GetComponent<Image>().color;
+	colorDrop3.a -= 0.03f;
+	Drop3.GetComponent<Image>().color=colorDrop3;
 	return false;
 }
 
@@ -237,9 +237,9 @@ public void Erasefillalphaformask1()
 	IncreaseWater();
 	
 	// Each shower event over the face removes 0.05 mask alpha. Completion fires at 0 or below.
-	Color cc=Mask1.GetComponent<Image>().color;
-	cc.a -= 0.05f;
-	Mask1.GetComponent<Image>().color=cc;
+	Color tempcolor=Mask1.GetComponent<Image>().color;
+	tempcolor.a -= 0.05f;
+	Mask1.GetComponent<Image>().color=tempcolor;
 
 		if(Mask1.color.a <= 0f)
 		{
