@@ -219,14 +219,14 @@ public class PANELACTIVE : MonoBehaviour
         }
         else
         {
-            int sparrno = Random.Range(0, 3);
-            if (sparrno == 0)
+            int randomOption = Random.Range(0, 3);
+            if (randomOption == 0)
             {
                 GameObject.Find("Final").GetComponent<ParticleSystem>().Play();
             }
             else
             {
-                if (sparrno == 1)
+                if (randomOption == 1)
                 {
                     GameObject.Find("SpaEffect").GetComponent<ParticleSystem>().Play();
                 }
