@@ -259,12 +259,12 @@ public class DragHandler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDrag
             GameObject.Find("SpaEffect").GetComponent<ParticleSystem>().Play();
             PanelManege.instance.PlayOneshot2_Stop();
             PanelManege.instance.SparkProcess();
-            // The Animator is enabled only for the 2 s that AnimatoreEnabled waits before
+            // The Animator is enabled only for the 2 s that DisableAnimator waits before
             // switching it back off.
             Parent.GetComponent<Animator>().enabled = true;
             obrush2.GetComponent<Image>().raycastTarget = true;
             Parent.GetComponent<Animator>().SetTrigger("isFirst");
-            StartCoroutine(AnimatoreEnabled());
+            StartCoroutine(DisableAnimator());
 
             PinkTowel.GetComponent<Image>().raycastTarget = true;
             StartCoroutine(ObjectZoom(brush2));
@@ -277,7 +277,7 @@ public class DragHandler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDrag
     /// <summary>
     /// Turns the animator off 2 s later so the triggered animation plays once and then holds.
     /// </summary>
-    IEnumerator AnimatoreEnabled()
+    IEnumerator DisableAnimator()
     {
         yield return new WaitForSeconds(2);
         Parent.GetComponent<Animator>().enabled = false;

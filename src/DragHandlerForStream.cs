@@ -558,10 +558,10 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
         yield return new WaitForSeconds(1f);
         Parent.GetComponent<Animator>().enabled = true ;
         Parent.GetComponent<Animator>().SetTrigger("isForth");
-        StartCoroutine(AnimatoreEnabled());
+        StartCoroutine(DisableAnimator());
     }
 
-    IEnumerator AnimatoreEnabled()
+    IEnumerator DisableAnimator()
     {
         yield return new WaitForSeconds(2f);
         Parent.GetComponent<Animator>().enabled = false;

@@ -252,7 +252,7 @@ public class DragHandlerforsecondtool : MonoBehaviour, IBeginDragHandler, IDragH
             Parent.GetComponent<Animator>().enabled = true;
             Parent.GetComponent<Animator>().SetTrigger("isSecond");
 
-            StartCoroutine(AnimatoreEnabled());
+            StartCoroutine(DisableAnimator());
             PinkTowel.GetComponent<Image>().raycastTarget = true;
             StartCoroutine(ObjectZoom(brush2));
             itemBeingDragged = null;
@@ -262,7 +262,7 @@ public class DragHandlerforsecondtool : MonoBehaviour, IBeginDragHandler, IDragH
             gameObject.GetComponent<DragHandlerforsecondtool>().enabled = false;
         }
     }
-    IEnumerator AnimatoreEnabled()
+    IEnumerator DisableAnimator()
     {
         yield return new WaitForSeconds(2);
         Parent.GetComponent<Animator>().enabled = false;

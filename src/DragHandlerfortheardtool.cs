@@ -280,7 +280,7 @@ public void EraseWaterDrops()
 }
 
 
-	IEnumerator AnimatoreEnabled()
+	IEnumerator DisableAnimator()
     {
 	yield return new WaitForSeconds(2.0f);
 	Parent.GetComponent<Animator>().enabled=false;
@@ -288,7 +288,7 @@ public void EraseWaterDrops()
 	}
 
 /// <summary>
-/// Waits 1s, fires the "isThird" animation, then AnimatoreEnabled switches the Animator off again
+/// Waits 1s, fires the "isThird" animation, then DisableAnimator switches the Animator off again
 /// 2s later.
 /// </summary>
 IEnumerator PanelEffect()
@@ -296,6 +296,6 @@ IEnumerator PanelEffect()
 	yield return new WaitForSeconds(1.0f);	
 	Parent.GetComponent<Animator>().enabled=true;	
 	Parent.GetComponent<Animator>().SetTrigger("isThird");
-	StartCoroutine(AnimatoreEnabled());
+	StartCoroutine(DisableAnimator());
 }
 }
