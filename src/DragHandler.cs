@@ -250,11 +250,11 @@ public class DragHandler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDrag
     public void EraseWaterDrops()
     {
         Debug.Log("ha ha a ha ");
-      bool tow=  DecreaseWater();
+      bool dry=  DecreaseWater();
       // Thins the water particles by 10 per towel event; the value is not clamped at zero.
       waterdrops.emissionRate -= 10;
         Debug.Log(waterdrops.emissionRate);
-        if (tow)
+        if (dry)
         {
             GameObject.Find("SpaEffect").GetComponent<ParticleSystem>().Play();
             PanelManege.instance.PlayOneshot2_Stop();

@@ -242,8 +242,7 @@ public class DragHandlerforsecondtool : MonoBehaviour, IBeginDragHandler, IDragH
     /// </summary>
     public void EraseWaterDrops()
     {
-        bool tow = DecreaseWater();
-        if (tow)
+        if (DecreaseWater())
         {
           
             PanelManege.instance.SparkProcess();

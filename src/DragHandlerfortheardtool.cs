@@ -258,8 +258,7 @@ public void Erasefillalphaformask1()
 
 public void EraseWaterDrops()
 {
-	bool a=DecreaseWater();//Water Decreased
-	if(a)
+	if(DecreaseWater())
 	{
 		PanelManege.instance.SparkProcess();
 		PanelManege.instance.PlayOneshot2_Stop();
