@@ -186,62 +186,56 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
             Debug.Log("kkkndknvknv m ");
             // Pimples are named "0" to "5", and the name is parsed as the index into pimple[]. For
             // example, a hit on "3" hides pimple[3].
-            string a = eventData.pointerCurrentRaycast.gameObject?.name;
+            string hitName = eventData.pointerCurrentRaycast.gameObject?.name;
 
 
-            if (a == "0")
+            if (hitName == "0")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 // Raycasting is turned off as well as hiding the object, so a later hit cannot
                 // trigger the same pimple twice.
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
-            else if (a == "1")
+            else if (hitName == "1")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
-            else if (a == "2")
+            else if (hitName == "2")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
-            else if (a == "3")
+            else if (hitName == "3")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
-            else if (a == "4")
+            else if (hitName == "4")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
-            else if (a == "5")
+            else if (hitName == "5")
             {
                 eventData.pointerCurrentRaycast.gameObject.SetActive(false);
                 eventData.pointerCurrentRaycast.gameObject.GetComponent<Image>().raycastTarget = false;
-                int numar = int.Parse(a);
-                pimple[numar].SetActive(false);
+                pimple[int.Parse(hitName)].SetActive(false);
                 PanelManege.instance.PlayOneshot(pimpleclip);
                 CheckAllPimpleRemove();
             }
@@ -323,10 +317,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
         // Plate 1 only counts when dropped over "Left", and plate 2 only over "Right".
         if (this.transform.name == "CucumberPlate1")
         {
-            string a = eventData.pointerCurrentRaycast.gameObject?.name;
-
-
-                if (a == "Left")
+                if (eventData.pointerCurrentRaycast.gameObject?.name == "Left")
                 {
                     CucumberPlate1.SetActive(false);
                     useCucumberPlate1.SetActive(true);
@@ -337,9 +328,7 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
         if(this.transform.name == "CucumberPlate2")
         {
-            string a = eventData.pointerCurrentRaycast.gameObject?.name;
-
-            if (a == "Right")
+            if (eventData.pointerCurrentRaycast.gameObject?.name == "Right")
             {
                 useCucumberPlate2.SetActive(true);
                 CucumberPlate2.SetActive(false);
