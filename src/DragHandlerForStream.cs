@@ -113,13 +113,13 @@ public class DragHandlerForStream : MonoBehaviour, IBeginDragHandler, IDragHandl
 
         if (this.transform.name == "CucumberPlate1")
         {
-            this.transform.Rotate(new UnityEngine.Vector3(0f, 0f, 0f));
+            this.transform.Rotate(new Vector3(0f, 0f, 0f));
 
         }
 
         if (this.transform.name == "CucumberPlate2")
         {
-            this.transform.Rotate(new UnityEngine.Vector3(0f, 0f, 0f));
+            this.transform.Rotate(new Vector3(0f, 0f, 0f));
 
         }
     }    
